@@ -107,7 +107,6 @@ public class EnemyController : MonoBehaviour {
                     Transform headss = Instantiate(headsot, transform.GetChild(7).position, transform.rotation);
                     
                 }
-                StartCoroutine(reload(trel));
                 
                 GameObject.Find("levcontroll").transform.GetComponent<levcontr>().stdestr();
                 GameObject.Find("levcontroll").GetComponent<levcontr>().enemeshot += 1;

@@ -89,7 +89,7 @@ public GameObject PauseButton, ResumeButton,Background;
 
 	public void reclam()
 	{
-		
+		AdManager.manager.ShowInterstitial ();
 	}
 	public void pausse()
 	{
