@@ -119,6 +119,9 @@ public class Jobs : Round {
 	public void Live_enemies_drain_health_until_the_round_is_lost () {
 		Play ();
 		Assert.InRange (Lev.scor, 99.5, 99.7);
+		Lev.scor = 120;
+		Program.Do ("wait 0.02");
+		Assert.InRange (Lev.scor, 99.9, 100);
 		PlayerPrefs.SetInt ("best", 5);
 		Lev.enemeshot = 2;
 		Lev.scor = 0.001f;
@@ -153,6 +156,7 @@ public class Jobs : Round {
 		Assert.Contains ("ad: interstitial", Printed (() => Program.Do ("minemene")));
 		Assert.StartsWith ("window=menu", Program.State ());
 		Game.gamewindow.SetActive (true);
+		Game.restartwindow.SetActive (true);
 		Program.Do ("wait 0.02");
 		Assert.False (Game.gamewindow.activeSelf);
 		Assert.False (Game.restartwindow.activeSelf);

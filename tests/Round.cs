@@ -9,6 +9,7 @@ using Xunit;
 public abstract class Round {
 	protected Round () {
 		Input.held = false;
+		Time.timeScale = 1;
 		Program.Start ();
 	}
 
