@@ -207,8 +207,10 @@ namespace UnityEngine
 			}
 			var colliders = live.SelectMany (o => o.components.OfType<Collider2D> ()).Where (c => !c.isTrigger).ToList ();
 			var overlapping = new HashSet<Tuple<Collider2D, Collider2D>> ();
-			foreach (Collider2D a in colliders.Where (c => Moving (Body (c))).ToList ())
-				foreach (Collider2D b in colliders.Where (c => !Moving (Body (c))).ToList ())
+			var moving = colliders.Where (c => Moving (Body (c))).ToList ();
+			var still = colliders.Except (moving).ToList ();
+			foreach (Collider2D a in moving)
+				foreach (Collider2D b in still)
 					if (a.enabled && b.enabled && (a.transform.position - b.transform.position).magnitude <= a.radius + b.radius) {
 						var pair = Tuple.Create (a, b);
 						overlapping.Add (pair);
