@@ -7,8 +7,8 @@ public class TargetColorizer : MonoBehaviour {
 public Color[] ColorPalette = new Color[7];
 	// Use this for initialization
 	void Start () {
-	// Level must stay below the palette length 7.
-	transform.GetComponent<SpriteRenderer>().color = ColorPalette[GameObject.Find("levcontroll").GetComponent<levcontr>().Level];
+	// Levels past the palette's end keep its last colour.
+	transform.GetComponent<SpriteRenderer>().color = ColorPalette[Mathf.Min(GameObject.Find("levcontroll").GetComponent<levcontr>().Level, ColorPalette.Length - 1)];
 
 		GetComponent<targett> ().collpop = GameObject.Find ("levcontroll").GetComponent<levcontr> ().Level + 1;
 	}

@@ -50,6 +50,10 @@ public GameObject PauseButton, ResumeButton,Background;
 		levcontr.GetComponent<levcontr> ().scor = 100;
 		levcontr.GetComponent<levcontr> ().enemeshot = 0;
 		levcontr.GetComponent<levcontr> ().lose = false;
+		// The last round's enemies leave the field, and its count with them.
+		foreach (EnemyController enemy in FindObjectsOfType<EnemyController> ())
+			enemy.destr ();
+		levcontr.GetComponent<levcontr> ().collich = 0;
 		// Stops the pending reloadd chain so the old round's spawn loop cannot run beside the new
 		// one.
 		levcontr.GetComponent<levcontr> ().StopAllCoroutines();
@@ -102,8 +106,11 @@ public GameObject PauseButton, ResumeButton,Background;
 		minemenewindow.SetActive (true);
 		restartwindow.SetActive (false);
 		Time.timeScale = 1;
-		// Timescale is restored before leaving, so the menu never stays frozen after a paused
-		// round.
+		pause = -1;
+		// Pause is cleared and timescale restored before leaving, so neither the menu nor the next
+		// round stays frozen after a paused round.
+		// The round's reloadd chain stops here; btplay's first spawn starts it again.
+		levcontr.GetComponent<levcontr> ().StopAllCoroutines();
 		AdManager.manager.ShowInterstitial ();
 		Background.GetComponent<RandomBackground> ().color ();
 	}

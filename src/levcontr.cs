@@ -80,16 +80,16 @@ public class levcontr : MonoBehaviour {
 	{
 		CanReload = 0f;
 		yield return new WaitForSeconds(trel);//ожидаем
-		if (!lose) {
+		if (!lose && System.Array.IndexOf (arraybots, false, 0, 15) >= 0) {
 			
 			// Below 3.5 a new wave begins: delay resets to 9 minus 1.5 per level, e.g. level 2
-			// gives 6.
+			// gives 6, but never below 4.5, so each wave starts above 3.5.
 			if (trel < 3.5f) {
-				trelnach = 9 - Level * 1.5f;
+				trelnach = Mathf.Max (9 - Level * 1.5f, 4.5f);
 				trel = trelnach;
 				Level += 1;
 			}
-			// Loops forever if all slots 0 to 14 are taken.
+			// Slots 0 to 14; while all are taken, the check above skips the spawn.
 			do {
 				rand = Random.Range (0, 15);
 			} while(arraybots [rand] == true);
@@ -104,7 +104,7 @@ public class levcontr : MonoBehaviour {
 
 
 		if (trel < 3.5f) {
-			trelnach = 9 - Level * 1.5f;
+			trelnach = Mathf.Max (9 - Level * 1.5f, 4.5f);
 			trel = trelnach;
 			Level += 1;
 		}
@@ -120,7 +120,7 @@ public class levcontr : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (trel < 3.5f) {
-			trelnach = 9f - (Level*1.5f);
+			trelnach = Mathf.Max (9f - (Level*1.5f), 4.5f);
 			trel = trelnach;
 			Level++;
 		}

@@ -23,6 +23,12 @@ public class Jobs : Round {
 		Assert.Equal (1, Lev.arraybots.Count (taken => taken));
 		Program.Do ("wait 9.8");
 		Assert.Equal (2, Enemies.Length);
+		Lev.scor = 0;
+		Program.Do ("wait 0.1");
+		Program.Do ("btplay");
+		Program.Do ("wait 0.1");
+		Assert.Single (Enemies);
+		Assert.Equal ("1", Lev.CountText.text);
 	}
 
 	[Fact]
@@ -148,6 +154,11 @@ public class Jobs : Round {
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (Game.PauseButton.activeSelf);
 		Assert.True (Lev.scor < health);
+		Program.Do ("pausse");
+		Program.Do ("minemene");
+		Program.Do ("btplay");
+		Program.Do ("wait 0.1");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -155,6 +166,8 @@ public class Jobs : Round {
 		Play ();
 		Assert.Contains ("ad: interstitial", Printed (() => Program.Do ("minemene")));
 		Assert.StartsWith ("window=menu", Program.State ());
+		Program.Do ("wait 10");
+		Assert.Single (Enemies);
 		Game.gamewindow.SetActive (true);
 		Game.restartwindow.SetActive (true);
 		Program.Do ("wait 0.02");
@@ -175,6 +188,12 @@ public class Jobs : Round {
 		Program.Do ("wait 0.02");
 		Assert.Equal (helmet.GetComponent<TargetColorizer> ().ColorPalette [1], helmet.GetComponent<SpriteRenderer> ().color);
 		Assert.False (enemy.transform.GetChild (7).GetComponent<CircleCollider2D> ().enabled);
+		Lev.Level = 7;
+		Transform copy = Object.Instantiate (helmet.transform, helmet.transform.position, helmet.transform.rotation);
+		Program.Do ("wait 0.02");
+		Assert.Equal (helmet.GetComponent<TargetColorizer> ().ColorPalette [6], copy.GetComponent<SpriteRenderer> ().color);
+		Object.Destroy (copy.gameObject);
+		Lev.Level = 1;
 		Aim (enemy, 13);
 		Program.Do ("tapogon");
 		Program.Do ("wait 0.5");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -44,17 +45,25 @@ public class Rules : Round {
 			Lev.arraybots [i] = true;
 		Program.Do ("wait 0.1");
 		Assert.Equal (Lev.posss [0].transform.position, Enemies [0].transform.position);
+		Assert.True (Task.Run (() => Program.Do ("wait 10")).Wait (5000), "hangs while every slot is taken");
+		Assert.Single (Enemies);
+		Lev.arraybots [3] = false;
+		Program.Do ("wait 10");
+		Assert.Equal (Lev.posss [3].transform.position, Enemies [1].transform.position);
 	}
 
-	[Fact]
-	public void Below_3_5_s_of_delay_a_new_wave_begins () {
+	[Theory]
+	[InlineData (0, 9)]
+	[InlineData (4, 4.5f)]
+	public void Below_3_5_s_of_delay_a_new_wave_begins (int level, float delay) {
 		Program.Do ("btplay");
+		Lev.Level = level;
 		Lev.trel = 3.6f;
 		Program.Do ("wait 0.1");
-		Assert.Equal (1, Lev.Level);
-		Assert.Equal (9, Lev.trel);
+		Assert.Equal (level + 1, Lev.Level);
+		Assert.Equal (delay, Lev.trel);
 		Program.Do ("wait 3.45");
-		Assert.Equal (2, Lev.Level);
+		Assert.Equal (level + 2, Lev.Level);
 		Assert.Equal (2, Enemies.Length);
 	}
 }

@@ -47,6 +47,8 @@ namespace UnityEngine
 	{
 		public const float Rad2Deg = 57.29578f;
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
+		public static float Max (float a, float b) { return Math.Max (a, b); }
+		public static int Min (int a, int b) { return Math.Min (a, b); }
 	}
 
 	public static class Random
