@@ -70,12 +70,12 @@ public class EnemyController : MonoBehaviour {
         // Frees this enemy's slot pos in arraybots so the level can reuse it.
         GameObject.Find("levcontroll").transform.GetComponent<levcontr>().arraybots[pos] = false;
         if (randpar == 1) {
-            Transform pars = Instantiate(ParticlePrefab, new Vector3(UnityEngine.Random.Range(4, 21), 16, 0), new Quaternion(0, 0, 0, 0));
+            Instantiate(ParticlePrefab, new Vector3(UnityEngine.Random.Range(4, 21), 16, 0), new Quaternion(0, 0, 0, 0));
             // Set to -5 so this object cannot spawn the particle again.
             randpar = -5;
         }
         if (randbn1 == 1) {
-            Transform pars = Instantiate(BonusPrefab, new Vector3(UnityEngine.Random.Range(4, 21), 16, 0), new Quaternion(0,0, 0, 0));
+            Instantiate(BonusPrefab, new Vector3(UnityEngine.Random.Range(4, 21), 16, 0), new Quaternion(0,0, 0, 0));
             randbn1 = -5;
         }
         Destroy(gameObject);
@@ -104,7 +104,7 @@ public class EnemyController : MonoBehaviour {
                     }
                     
                     AudioSource.PlayClipAtPoint(heads, transform.position);
-                    Transform headss = Instantiate(headsot, transform.GetChild(7).position, transform.rotation);
+                    Instantiate(headsot, transform.GetChild(7).position, transform.rotation);
                     
                 }
                 
@@ -117,17 +117,17 @@ public class EnemyController : MonoBehaviour {
             }
             // Children 0 to 10 are the ragdoll limbs, each expected to carry a RagdollLimbLock.
             transform.GetChild(11).gameObject.SetActive(false);
-            transform.GetChild(0).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(1).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(2).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(3).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(4).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(5).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(6).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(7).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(8).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(9).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
-            transform.GetChild(10).transform.GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(0).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(1).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(2).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(3).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(4).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(5).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(6).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(7).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(8).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(9).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
+            transform.GetChild(10).GetComponent<RagdollLimbLock>().LimitsEnabled = true;
 
         }
     }
