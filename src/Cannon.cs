@@ -66,24 +66,24 @@ public float trel = 1f;
 
 	void FixedUpdate () {
 		// Cannon angle is the joystick angle ZZZ plus 90 degrees.
-		transform.rotation = Quaternion.Euler (joyst.transform.rotation.eulerAngles.x, joyst.transform.rotation.eulerAngles.y,joyst.GetComponent<joy>().ZZZ+90);
+		transform.rotation = Quaternion.Euler (joyst.rotation.eulerAngles.x, joyst.rotation.eulerAngles.y,joyst.GetComponent<joy>().ZZZ+90);
 		if (transform.rotation.eulerAngles.z > 0f)
 		{
 			// Angles from above 0 to 115 snap to 0, and 115 to 230 snap to 230.
 			if (transform.rotation.eulerAngles.z <= 115) {
-				transform.rotation = Quaternion.Euler (joyst.transform.rotation.eulerAngles.x, joyst.transform.rotation.eulerAngles.y,0);
+				transform.rotation = Quaternion.Euler (joyst.rotation.eulerAngles.x, joyst.rotation.eulerAngles.y,0);
 			}
 
 		}
 		if (transform.rotation.eulerAngles.z > 115)
 		{
 			if (transform.rotation.eulerAngles.z < 230) {
-				transform.rotation = Quaternion.Euler (joyst.transform.rotation.eulerAngles.x, joyst.transform.rotation.eulerAngles.y,230);
+				transform.rotation = Quaternion.Euler (joyst.rotation.eulerAngles.x, joyst.rotation.eulerAngles.y,230);
 			}
 
 		}
 		Power = joyst.GetComponent<joy> ().ddist;
-		bar.GetComponent<Transform> ().localScale = new Vector3 (0.19f, Power, 1);
+		bar.transform.localScale = new Vector3 (0.19f, Power, 1);
 		if (joyst.GetComponent<joy> ().qwe > 0) {
 			DisplayPower = joyst.GetComponent<joy> ().ddist;
 			if (CanFire == 1f) {
@@ -121,14 +121,14 @@ public float trel = 1f;
 					// Spread: up force Power*433, side arrows add plus or minus 45*Power sideways.
 					if (colbn1 <= 0) {
 						Transform bd = Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bd.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bd.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
 
 						Transform be = Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						be.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
-						be.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.right * 45f* Power);
+						be.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						be.GetComponent<Rigidbody2D> ().AddForce (transform.right * 45f* Power);
 						Transform bf = Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bf.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
-						bf.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.right * -45f* Power);
+						bf.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bf.GetComponent<Rigidbody2D> ().AddForce (transform.right * -45f* Power);
 
 						StartCoroutine (reload (trel));
 						trarr -= 1;
@@ -139,15 +139,15 @@ public float trel = 1f;
 					if (colbn1 > 0) {
 
 						Transform bd= Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bd.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bd.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
 						bd.GetChild(0).GetComponent<arowvt>().ksil = 2f;
 						Transform be= Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						be.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
-						be.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.right * 45f* Power);
+						be.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						be.GetComponent<Rigidbody2D> ().AddForce (transform.right * 45f* Power);
 						be.GetChild(0).GetComponent<arowvt>().ksil = 2f;
 						Transform bf = Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bf.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
-						bf.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.right * -45f* Power);
+						bf.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bf.GetComponent<Rigidbody2D> ().AddForce (transform.right * -45f* Power);
 						bf.GetChild(0).GetComponent<arowvt>().ksil = 2f;
 						StartCoroutine (reload (trel));
 						trarr -= 1;
@@ -159,14 +159,14 @@ public float trel = 1f;
 
 					if (colbn1 <= 0) {
 						Transform bd = Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bd.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bd.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
 						StartCoroutine (reload (trel));
 
 					}
 
 					if (colbn1 > 0) {
 						Transform bd= Instantiate (bullet, transform.FindChild ("bsp").position, transform.rotation);
-						bd.GetComponent<Transform> ().GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
+						bd.GetComponent<Rigidbody2D> ().AddForce (transform.up * Power * 433f);
 						bd.GetChild (0).GetComponent<arowvt> ().ksil = 2f;
 						colbn1 -= 1;
 						StartCoroutine (reload (trel));
