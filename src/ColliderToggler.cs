@@ -13,7 +13,7 @@ public class ColliderToggler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Requires the parent to have at least 14 children.
-		if (gameObject.transform.parent.GetChild (13).transform.gameObject.activeSelf) {
+		if (gameObject.transform.parent.GetChild (13).gameObject.activeSelf) {
 			gameObject.transform.GetComponent<CircleCollider2D> ().enabled = false;
 		}
 		else

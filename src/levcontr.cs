@@ -97,7 +97,7 @@ public class levcontr : MonoBehaviour {
 			// Each spawn shortens the next wait by 0.2 to 0.4 seconds.
 			trel = trel - Random.Range(0.2f,0.4f);
 			Transform st = Instantiate (EnemyPrefab, posss [rand].transform.position, transform.rotation);
-			st.transform.GetComponent<EnemyController>().pos = rand;
+			st.GetComponent<EnemyController>().pos = rand;
 			collich += 1;
 		}
 		CanReload = 1f;
@@ -140,7 +140,7 @@ public class levcontr : MonoBehaviour {
 				arraybots [rand] = true;
 				trel = trel - Random.Range (0.2f, 0.4f);
 				Transform st = Instantiate (EnemyPrefab, posss [rand].transform.position, transform.rotation);
-				st.transform.GetComponent<EnemyController> ().pos = rand;
+				st.GetComponent<EnemyController> ().pos = rand;
 				collich += 1;
 				CanReload = 1f;
 				StartCoroutine (reloadd (trel));

@@ -14,7 +14,7 @@ public GameObject StartPoint,EndPoint;
 	// Update is called once per frame
 	void Update () {
 		// Index 1 is the start point and index 0 the end point.
-		GetComponent<LineRenderer>().SetPosition(1, new Vector3(StartPoint.transform.position.x ,StartPoint.transform.position.y, StartPoint.transform.position.z ));
-		GetComponent<LineRenderer>().SetPosition(0, new Vector3(EndPoint.transform.position.x ,EndPoint.transform.position.y, EndPoint.transform.position.z ));
+		GetComponent<LineRenderer>().SetPosition(1, StartPoint.transform.position);
+		GetComponent<LineRenderer>().SetPosition(0, EndPoint.transform.position);
 	}
 }
